@@ -42,7 +42,8 @@ namespace UpdateCalrebex_2023
         [AccessedThroughProperty("TxTUrl")]
         private TextBox _TxTUrl;
 
-        private const string URL_MESSAGE = "https://www.evdatec.com/AggSoftware/";
+        private static readonly string URL_MESSAGE = System.Configuration.ConfigurationManager.AppSettings["URL_MESSAGE"];
+        private const string FILE_REG = "Protocolli.reg";
         private const string DIR_MESSAGE = "Scrivi la directory dove scaricare";
 
         [AccessedThroughProperty("_Downloader")]
@@ -464,19 +465,7 @@ namespace UpdateCalrebex_2023
                         }
                         else
                         {
-                            try
-                            {
-                                cmdDownload.Text = "Download in corso...";
-                                _Downloader = new WebFileDownloader();
-                                _Downloader.DownloadFileWithProgress(URLOnline, PathLocal);
-                            }
-                            catch (Exception ex2)
-                            {
-                                ProjectData.SetProjectError(ex2);
-                                Exception ex = ex2;
-                                MessageBox.Show("Errore: " + ex.Message);
-                                ProjectData.ClearProjectError();
-                            }
+                            DownloadConProgresso(URLOnline, PathLocal);
                         }
 
                         break;
@@ -505,6 +494,45 @@ namespace UpdateCalrebex_2023
             }
         }
 
+        private void DownloadConProgresso(string URL, string Location)
+        {
+            try
+            {
+                cmdDownload.Text = "Download in corso...";
+                _Downloader = new WebFileDownloader();
+                _Downloader.DownloadFileWithProgress(URL, Location);
+            }
+            catch (Exception ex2)
+            {
+                ProjectData.SetProjectError(ex2);
+                Exception ex = ex2;
+                MessageBox.Show("Errore: " + ex.Message);
+                ProjectData.ClearProjectError();
+            }
+        }
+
+        private void Btn_DownloadFileReg_Click(object sender, EventArgs e)
+        {
+            DownloadConProgresso(URL_MESSAGE + FILE_REG, App_Path() + "/" + FILE_REG);
+        }
+
+        private void ScriviFileBatch(string url, string nomeFile)
+        {
+            try
+            {
+                string pathBatch = App_Path() + "/Download.bat";
+                File.WriteAllText(pathBatch, "curl -o \"" + nomeFile + "\" \"" + url + "\"\r\n");
+                Process.Start("cmd.exe", "/c \"" + pathBatch + "\"");
+            }
+            catch (Exception ex2)
+            {
+                ProjectData.SetProjectError(ex2);
+                Exception ex = ex2;
+                MessageBox.Show("Errore: " + ex.Message);
+                ProjectData.ClearProjectError();
+            }
+        }
+
         private string GetFileNameFromURL(string URL)
         {
             string result = ((URL.IndexOf('/') != -1) ? ("\\" + URL.Substring(URL.LastIndexOf('/') + 1)) : string.Empty);
@@ -516,6 +544,11 @@ namespace UpdateCalrebex_2023
             ProgBar.Value = 0;
             ProgBar.Maximum = Convert.ToInt32(iFileSize);
         }
+        private void _Downloader_FileDownloadComplete()
+        {
+            cmdDownload.Text = "Download completato!";
+        }
+
         private void _Downloader_FileDownloadFailed(Exception ex)
         {
             cmdDownload.Text = "Errore!!! Riprova a digitare il codice o prova a settare i protocolli della rete mediante il file di registro (*.reg).";
