@@ -11,13 +11,17 @@ namespace UpdateCalrebex_2023.Tests
 {
     public class UpdateCalrebexTests : IDisposable
     {
+        private const string Name = "prog.exe";
+        private static readonly byte[] update = Enumerable.Range(0, 5000).Select(i => (byte)i).ToArray();
         // The update site of the tests' App.config: serves Files by path, 404 for the rest.
-        private static readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        private static readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>
+        {
+            { "/ABC_" + Name, update },
+            { "/Protocolli.reg", new byte[] { 1, 2, 3 } },
+        };
         private static readonly List<string> Requests = new List<string>();
         private static readonly HttpListener Listener = StartSite();
 
-        private const string Name = "prog.exe";
-        private readonly byte[] update = Enumerable.Range(0, 5000).Select(i => (byte)i).ToArray();
         private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         private readonly UpdateCalrebex form = new UpdateCalrebex();
 
@@ -27,8 +31,6 @@ namespace UpdateCalrebex_2023.Tests
             Environment.CurrentDirectory = folder;
             lock (Files)
             {
-                Files["/ABC_" + Name] = update;
-                Files["/Protocolli.reg"] = new byte[] { 1, 2, 3 };
                 Requests.Clear();
             }
             form.Show();
